@@ -54,10 +54,11 @@ public static class Program
 			return null;
 		}
 		if (words [0] == "trigger") {
-			var target = GameObject.Find (string.Join (" ", words.Skip (1)));
+			var name = string.Join (" ", words.Skip (1));
+			var target = GameObject.Find (name);
 			var player = GameObject.FindGameObjectWithTag ("Player");
 			if (target == null || player == null)
-				return "no " + string.Join (" ", words.Skip (1)) + " for the Player to drive into in this scene";
+				return "no " + name + " for the Player to drive into in this scene";
 			frames (1, () => target.SendMessage ("OnTriggerEnter", player.GetComponent<Collider> ()));
 			return null;
 		}
@@ -86,12 +87,12 @@ public static class Program
 	public static string Screen ()
 	{
 		string text = Engine.scenes [Engine.scene].name + ": " + string.Join (" ", shown.Where (g => g.activeInHierarchy).Select (g => g.name));
-		var menu = gamecomplete.instance;
 		if (Engine.scene == 2) {
 			var over = GameObject.FindGameObjectWithTag ("Player").GetComponent<gameOver> ();
 			return text + " | info \"" + Object.FindObjectsOfType<RewardedVideo_Admob> () [0].infoText.text + "\" | chances " + string.Join (" ", new[] { over.chanceOne, over.chanceTwo, over.chanceThree }.Select (c => c ? "on" : "off"))
 				+ " | objects " + string.Join (" ", Object.FindObjectsOfType<Destruction> ().Select (d => d.gameObject.name).Concat (Object.FindObjectsOfType<Transform> ().Where (t => t.gameObject.name.EndsWith ("(Clone)")).Select (t => t.gameObject.name)));
 		}
+		var menu = gamecomplete.instance;
 		var truck = menu.Trucks.transform.Cast<Transform> ().First (t => t.gameObject.activeSelf).gameObject;
 		return text + (AudioListener.pause ? " | sound off" : "") + "\n  " + menu.ScoreText.text + " | " + truck.name + (menu.playButtonTruck.activeSelf ? " play" : "") + (menu.BuyButton.activeSelf ? " buy" : "")
 			+ " | Locks " + string.Join (" ", menu.Locks.Where (l => l.activeSelf).Select (l => l.name.Substring (4)))
