@@ -21,9 +21,9 @@ public class RewardedVideo_Admob : MonoBehaviour
         videoWatched = false;
         rewardBasedVideoAd = RewardBasedVideoAd.Instance;
 
-        // The flag is static, so the handlers are attached only once per app run, even if the
-        // scene reloads and Start runs again on a new component. Without it the shared ad instance
-        // would fire each handler several times.
+        // The flag is static, so the handlers are attached only once while this component lives;
+        // OnDestroy takes them off again, so a reloaded scene's new component gets them. Without it
+        // the shared ad instance would fire each handler several times.
         if (!rewardBasedEventHandlersSet)
         {
             rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
@@ -42,6 +42,18 @@ public class RewardedVideo_Admob : MonoBehaviour
         Reward_Video_Load();
     }
     
+    void OnDestroy()
+    {
+        rewardBasedVideoAd.OnAdRewarded -= HandleOnAdRewarded;
+        rewardBasedVideoAd.OnAdClosed -= HandleOnAdClosed;
+        rewardBasedVideoAd.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
+        rewardBasedVideoAd.OnAdLeavingApplication -= HandleOnAdLeavingApplication;
+        rewardBasedVideoAd.OnAdLoaded -= HandleOnAdLoaded;
+        rewardBasedVideoAd.OnAdOpening -= HandleOnAdOpening;
+        rewardBasedVideoAd.OnAdStarted -= handleOnAdStarted;
+        rewardBasedEventHandlersSet = false;
+    }
+
     public void Reward_Video_Load()
     {
         loadRewardVideoAd();
@@ -112,12 +124,10 @@ public class RewardedVideo_Admob : MonoBehaviour
 
     // Called when the ad is closed.
     public void HandleOnAdClosed(object sender, System.EventArgs args)
-    { gameOver.instance.videoadd = true;
-       
-
-        GameObject.FindGameObjectWithTag("Player").GetComponent<gameOver>().GiveChance();
-
+    {
         infoText.text = "Closed";
+        // The shown video is used up, so the next one is requested now.
+        loadRewardVideoAd();
 
     }
 

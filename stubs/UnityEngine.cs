@@ -32,6 +32,7 @@ namespace UnityEngine
 		public static void Destroy (Object obj)
 		{
 			var go = (GameObject) obj;
+			Engine.Destroyed (go);
 			go.alive = false;
 			GameObject.all.Remove (go);
 			foreach (Transform child in go.transform)
@@ -296,6 +297,13 @@ namespace UnityEngine
 				pending = null;
 				Load (i);
 			}
+		}
+
+		// Unity calls OnDestroy on the behaviours of a destroyed object; here, on those whose Start ran.
+		internal static void Destroyed (GameObject go)
+		{
+			foreach (var b in go.components.OfType<MonoBehaviour> ().Where (started.Remove).ToArray ())
+				call (b, "OnDestroy");
 		}
 
 		internal static void Step (MonoBehaviour owner, IEnumerator routine)

@@ -9,34 +9,37 @@ public class LevelTests : Host
 	Text info => Object.FindObjectsOfType<RewardedVideo_Admob> () [0].infoText;
 
 	[Fact]
-	public void a_rewarded_video_gives_the_continue_and_none_ends_the_chances ()
+	public void only_a_whole_rewarded_video_gives_the_continue_and_the_next_one_loads ()
 	{
 		start ();
 		press ("levelselection 1");
 		Assert.Equal ("Loading...", info.text);
+		// closed before its end, a video gives no continue
+		Object.FindObjectsOfType<RewardedVideo_Admob> () [0].HandleOnAdClosed (null, System.EventArgs.Empty);
+		Assert.False (gameOver.instance.videoadd);
+		Assert.True (gamemanager.instance.SaveMePanel.activeSelf);
 		press ("wait 0.1");
 		Assert.Equal ("Loaded", info.text);
 		press ("Reward_Video_Show");
 		Assert.True (gameOver.instance.videoadd);
 		Assert.True (!gamemanager.instance.SaveMePanel.activeSelf && gamemanager.instance.GamePanel.activeSelf);
-		Assert.Equal ("Closed", info.text);
-		press ("Reward_Video_Show", "wait 3.8");
+		press ("wait 0.1", "Reward_Video_Show", "wait 4");
 		Assert.True (gameOver.instance.chanceOne);
-		press ("wait 0.2");
-		Assert.False (gameOver.instance.chanceOne || gameOver.instance.chanceTwo || gameOver.instance.chanceThree);
-		Assert.Single (Regex.Matches (output.ToString (), "rewarded video plays"));
+		Assert.Equal (2, Regex.Matches (output.ToString (), "rewarded video plays").Count);
 	}
 
 	[Fact]
-	public void a_failed_load_shows_why_and_nothing_plays ()
+	public void a_failed_load_shows_why_and_the_show_ends_the_chances ()
 	{
 		start ();
 		Engine.Load (2);
 		Object.FindObjectsOfType<RewardedVideo_Admob> () [0].rewardedVideoID = "";
-		press ("wait 0.1", "Reward_Video_Show");
+		press ("wait 0.1", "Reward_Video_Show", "wait 3.8");
 		Assert.Equal ("Failed no ad unit id was given", info.text);
-		Assert.True (gamemanager.instance.SaveMePanel.activeSelf);
+		Assert.True (gamemanager.instance.SaveMePanel.activeSelf && gameOver.instance.chanceOne);
 		Assert.DoesNotContain ("plays", output.ToString ());
+		press ("wait 0.2");
+		Assert.False (gameOver.instance.chanceOne || gameOver.instance.chanceTwo || gameOver.instance.chanceThree);
 	}
 
 	[Theory]
