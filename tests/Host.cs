@@ -16,7 +16,6 @@ public abstract class Host
 		foreach (var p in prefs)
 			PlayerPrefs.SetInt (p.key, p.value);
 		gamecomplete.currentlevel = 1;
-		RewardedVideo_Admob.rewardBasedEventHandlersSet = false;
 		Engine.quit = false;
 		Console.SetOut (output);
 		Program.Start ();

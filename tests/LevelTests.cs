@@ -6,7 +6,8 @@ using Object = UnityEngine.Object;
 
 public class LevelTests : Host
 {
-	Text info => Object.FindObjectsOfType<RewardedVideo_Admob> () [0].infoText;
+	RewardedVideo_Admob video => Object.FindObjectsOfType<RewardedVideo_Admob> () [0];
+	Text info => video.infoText;
 
 	[Fact]
 	public void only_a_whole_rewarded_video_gives_the_continue_and_the_next_one_loads ()
@@ -15,7 +16,7 @@ public class LevelTests : Host
 		press ("levelselection 1");
 		Assert.Equal ("Loading...", info.text);
 		// closed before its end, a video gives no continue
-		Object.FindObjectsOfType<RewardedVideo_Admob> () [0].HandleOnAdClosed (null, System.EventArgs.Empty);
+		video.HandleOnAdClosed (null, System.EventArgs.Empty);
 		Assert.False (gameOver.instance.videoadd);
 		Assert.True (gamemanager.instance.SaveMePanel.activeSelf);
 		press ("wait 0.1");
@@ -33,7 +34,7 @@ public class LevelTests : Host
 	{
 		start ();
 		Engine.Load (2);
-		Object.FindObjectsOfType<RewardedVideo_Admob> () [0].rewardedVideoID = "";
+		video.rewardedVideoID = "";
 		press ("wait 0.1", "Reward_Video_Show", "wait 3.8");
 		Assert.Equal ("Failed no ad unit id was given", info.text);
 		Assert.True (gamemanager.instance.SaveMePanel.activeSelf && gameOver.instance.chanceOne);
