@@ -96,8 +96,7 @@ public class gamecomplete : MonoBehaviour
 		// that wait to finish.
 		Time.timeScale = 1f;
 
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// When levelcheck is set, the scene opens straight on level selection. It is cleared at
 		// the end of Start, so this applies only once.
 		if(levelcheck)
