@@ -265,10 +265,10 @@ namespace UnityEngine
 		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
 		static List<(MonoBehaviour owner, IEnumerator routine, float until)> routines = new List<(MonoBehaviour, IEnumerator, float)> ();
 
-		// Destroys the open scene's objects and builds the scene at that index.
+		// Destroys the open scene's objects, root by root with their children, and builds the scene at that index.
 		public static void Load (int index)
 		{
-			foreach (var g in GameObject.all.ToArray ())
+			foreach (var g in GameObject.all.Where (g => g.transform.parent == null).ToArray ())
 				Object.Destroy (g);
 			started.Clear ();
 			routines.Clear ();
